@@ -326,11 +326,11 @@ public class uiButtons : MonoBehaviour {
 
             if (sec < 10)
             {
-                // In the last nine seconds, with zero minutes left, the seconds get a leading zero
-                // and the timer turns red.
+                // The seconds get a leading zero. In the last nine seconds, with zero minutes left,
+                // the timer also turns red.
+                secString = "0" + secString;
                 if (min == 0)
                 {
-                    secString = "0" + secString;
                     screenTimer.color = Color.red;
                     ScreenTimerGameObject.SetActive(true);
                     int a = int.Parse(secString);
