@@ -333,7 +333,6 @@ public class uiButtons : MonoBehaviour {
                 {
                     screenTimer.color = Color.red;
                     ScreenTimerGameObject.SetActive(true);
-                    int a = int.Parse(secString);
                     screenTimer.text = "  " + secString;
                     ScreenTimerGameObject.GetComponent<Text>().text = "  " + secString;
                     Debug.Log("Time is :" + secString);
