@@ -28,7 +28,7 @@ public class uiButtons : MonoBehaviour {
     public GameObject ScreenTimerGameObject;
     private float timer = 900f;
     public int TotalSeconds = 900;
-    private int add = 1;
+    private int adPending = 1;
     
     // CameraSwitch
 
@@ -356,14 +356,14 @@ public class uiButtons : MonoBehaviour {
         {
             Debug.Log("Fail Dialog");
             // This branch runs on every frame once time is up, because Update keeps running at
-            // timeScale 0. The add flag limits the ad call to once per scene load.
-            if (add == 1)
+            // timeScale 0. The adPending flag limits the ad call to once per scene load.
+            if (adPending == 1)
             {
                 if (AppodealAds.Unity.Api.Appodeal.isLoaded(130))
                 {
                     AppodealAds.Unity.Api.Appodeal.show(AppodealAds.Unity.Api.Appodeal.REWARDED_VIDEO);
                 }
-                add = 0;
+                adPending = 0;
             }
             failedDia.SetActive(true);
             // Freezing time also stops the countdown, but this branch still runs each frame.
