@@ -8,7 +8,7 @@ using Xunit;
 /// Drives the real uiButtons on the example's scene, in frames of 0.25 s. Loading the scene plays
 /// its first frame, so the clock holds 0.25 s less than the level's limit once it has begun.
 /// </summary>
-public class JobTests
+public class UiButtonsTests
 {
     static uiButtons Begin(int level)
     {
